@@ -40,6 +40,20 @@ namespace SpacetimeDB.ClientApi
 
 		object SpacetimeDB.BSATN.IStructuralReadWrite.GetSerializer() => new BSATN();
 
+		public void ReadFields(System.IO.BinaryReader reader)
+		{
+			RequestId = BSATN.RequestIdRW.Read(reader);
+			Timestamp = BSATN.TimestampRW.Read(reader);
+			Result = BSATN.ResultRW.Read(reader);
+		}
+
+		public void WriteFields(System.IO.BinaryWriter writer)
+		{
+			BSATN.RequestIdRW.Write(writer, RequestId);
+			BSATN.TimestampRW.Write(writer, Timestamp);
+			BSATN.ResultRW.Write(writer, Result);
+		}
+
 		public override string ToString() =>
 			$"ReducerResult {{ RequestId = {SpacetimeDB.BSATN.StringUtil.GenericToString(RequestId)}, Timestamp = {SpacetimeDB.BSATN.StringUtil.GenericToString(Timestamp)}, Result = {SpacetimeDB.BSATN.StringUtil.GenericToString(Result)} }}";
 

@@ -31,6 +31,18 @@ public sealed partial class SingleTableRows : System.IEquatable<SingleTableRows>
     }
 
     object SpacetimeDB.BSATN.IStructuralReadWrite.GetSerializer() => new BSATN();
+
+    public void ReadFields(System.IO.BinaryReader reader)
+    {
+        Table = BSATN.TableRW.Read(reader);
+        Rows = BSATN.RowsRW.Read(reader);
+    }
+
+    public void WriteFields(System.IO.BinaryWriter writer)
+    {
+        BSATN.TableRW.Write(writer, Table);
+        BSATN.RowsRW.Write(writer, Rows);
+    }
     
     public readonly partial struct BSATN : SpacetimeDB.BSATN.IReadWrite<SingleTableRows>
     {
