@@ -95,6 +95,7 @@ public class ClientApiTests
         Assert.True(rows == new SingleTableRows("t", Rows([1, 2])));
         Assert.Equal(rows.GetHashCode(), new SingleTableRows("t", Rows([1, 2])).GetHashCode());
         Assert.True(rows != new SingleTableRows("t", Rows([1, 3])));
+        Assert.True(rows != new SingleTableRows("t", Rows([1, 2], [])));
         Assert.StartsWith("SingleTableRows { Table = t, Rows = ", rows.ToString());
 
         TableUpdateRows events = new TableUpdateRows.EventTable(new EventTableRows(Rows([5])));
