@@ -10,7 +10,7 @@ namespace SpacetimeDB;
 public class SpacetimeDBEmptyReducerNameException : SpacetimeDBArgumentException
 {
     public SpacetimeDBEmptyReducerNameException()
-        : base("Empty reducer name received from server", (string)null)
+        : base("Empty reducer name received from server", null)
     {
         HResult = SPACETIMEDB_EMPTY_REDUCER_NAME;
     }
@@ -32,7 +32,7 @@ public class SpacetimeDBEmptyReducerNameException : SpacetimeDBArgumentException
     /// inner exception.
     /// </summary>
     public SpacetimeDBEmptyReducerNameException(string message, Exception innerException)
-        : base(message, (string)null, innerException)
+        : base(message, null, innerException)
     {
         HResult = SPACETIMEDB_EMPTY_REDUCER_NAME;
     }
